@@ -172,8 +172,7 @@ namespace melterel
         /// <returns>data without null characters</returns>
         public static string ReplaceNulls(string data)
         {
-            string tmp = data.Replace("\0", string.Empty);
-            return tmp;
+            return data.Replace("\0", string.Empty);
         }
 
         /// <summary>
