@@ -3,7 +3,7 @@ namespace melterel.Example
     using System;
 
     /// <summary>
-    ///  Starts the library: prints what each Helper job gives back for a few inputs
+    ///  Prints what each Helper method gives back for a few inputs
     /// </summary>
     public class Program
     {

@@ -6,7 +6,7 @@ namespace melterel.Tests
     using Xunit;
 
     /// <summary>
-    ///  Tests of the Helper jobs and the branches they rest on
+    ///  Tests of the Helper methods and the branches they rest on
     /// </summary>
     public class HelperTests
     {
